@@ -1,4 +1,3 @@
-using ClbUtiBIInform;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using JalveNo.BaseCatalogoSAT;
 using JalveNo.ComplementoPagoNomina;
 namespace JalveNo
 {

@@ -1,4 +1,3 @@
-using ClbUtiBIInform;
 
 namespace JalveNo
 {

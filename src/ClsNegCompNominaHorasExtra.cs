@@ -1,5 +1,3 @@
-using ClbUtiBIInform;
-using ClbNegCatalogosSAT;
 
 namespace JalveNo
 {

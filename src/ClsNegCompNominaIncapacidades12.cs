@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ClbUtiBIInform;
-using ClbNegCatalogosSAT;
 
 namespace JalveNo
 {

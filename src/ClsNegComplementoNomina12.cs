@@ -1,6 +1,4 @@
 using System;
-using CAdmBIInformacion;
-using ClbUtiBIInform;
 
 namespace JalveNo
 {

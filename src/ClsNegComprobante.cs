@@ -1,5 +1,4 @@
 using System;
-using ClbUtiBIInform;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 

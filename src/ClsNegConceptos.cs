@@ -1,4 +1,3 @@
-using ClbUtiBIInform;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 
