@@ -256,13 +256,13 @@ namespace JalveNo
         {
             try
             {
-                X509Certificate2 objCertificado = new X509Certificate2();
+                X509Certificate2 objCertificado;
                 Byte[] rawdata = null;
                 FileStream fs = new FileStream(RutaCerP8, FileMode.Open, FileAccess.Read);
                 BinaryReader br = new BinaryReader(fs);
                 Int64 lDataLength = new System.IO.FileInfo(RutaCerP8).Length;
                 rawdata = br.ReadBytes((Int32)lDataLength);
-                objCertificado.Import(rawdata);
+                objCertificado = new X509Certificate2(rawdata);
                 // The serial number bytes come back in reverse order, so they are flipped before
                 // being read as ASCII characters to form the certificate number.
                 byte[] abySerialNumber = new byte[objCertificado.GetSerialNumber().Length];
@@ -287,10 +287,9 @@ namespace JalveNo
         {
             try
             {
-                X509Certificate2 objCertificado = new X509Certificate2();
                 Byte[] rawdata = bytCerP8;
                     
-                objCertificado.Import(rawdata);
+                X509Certificate2 objCertificado = new X509Certificate2(rawdata);
                 byte[] abySerialNumber = new byte[objCertificado.GetSerialNumber().Length];
                 for (int i = 0; i < objCertificado.GetSerialNumber().Length; i++)
                 {
