@@ -798,6 +798,7 @@ namespace JalveNo
                         // This runs only when the provider returned a result and no error.
                         // Otherwise the sealed, unstamped stream is returned unchanged.
                         stmResultado = clsGener.Timbrado(_Timbrado, stmResultado);
+                        _MsgError = clsGener.MsgError;
                     }
                 }
             }
@@ -876,8 +877,8 @@ namespace JalveNo
 
         /// <summary>
         /// Cancellation does not depend on any invoice loaded into this instance and does not check
-        /// MsgError first. It returns null only if an exception was thrown, and this overload does
-        /// not copy the provider's MsgError.
+        /// MsgError first. It returns null when the provider refused it or an exception was
+        /// thrown, and the provider's MsgError is copied back, which replaces any earlier message.
         /// </summary>
         public ClsNegRespuesta CancelaCFdi(string strUsuario, string strPassword, Stream stmPfx, string strPfxPasword, string strRFCEmisor, string strUUID, string strServidorRemoto)
         {
@@ -886,6 +887,7 @@ namespace JalveNo
             {
                 ClsTimbrado clsTimbrado = new ClsTimbrado();
                 resultado = clsTimbrado.CancelaCFdi(strUsuario, strPassword, stmPfx, strPfxPasword, strRFCEmisor, strUUID, strServidorRemoto);    
+                _MsgError = clsTimbrado.MsgError;
             }
             catch (Exception ex)
             {
@@ -894,8 +896,7 @@ namespace JalveNo
             return resultado;
         }
         /// <summary>
-        /// Same as the stream overload, except the certificate is read from a path and the
-        /// provider's MsgError is copied back, which replaces any earlier message.
+        /// Same as the stream overload, except the certificate is read from a path.
         /// </summary>
         public ClsNegRespuesta CancelaCFdi(string strUsuario, string strPassword, string strRuta, string strPfxPasword, string strRFCEmisor, string strUUID, string strServidorRemoto)
         {

@@ -542,13 +542,14 @@ namespace JalveNo
         ///    <returns>Respuesta de la cancelación</returns>
         public ClsNegRespuesta CancelaCFdiStream(string strUsuario, string strPassword, Stream stmPfx, string strPfxPasword, string strRFCEmisor, string strUUID, string strServidorRemoto)
         {
-            // Returns null when the cancellation throws. The exception text then goes to
+            // Returns null when the cancellation is refused or throws. The reason then goes to
             // _MsgError, which also blocks later builder calls on this instance.
             ClsNegRespuesta Respuesta = null;
             try
             {
                 ClsTimbrado objTimbrado = new ClsTimbrado();
                 Respuesta = objTimbrado.CancelaCFdi(strUsuario,strPassword, stmPfx, strPfxPasword,strRFCEmisor, strUUID,strServidorRemoto);
+                _MsgError = objTimbrado.MsgError;
             }
             catch (Exception ex)
             {
