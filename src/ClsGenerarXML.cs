@@ -315,6 +315,10 @@ namespace JalveNo
                 // case.
                 _MsgError = exc.Message;
             }
+            // A section's message stops the chain too, and names the cause of any exception the
+            // unbalanced writer raised after it.
+            if (strResultado != "")
+                _MsgError = strResultado;
             return resultado;
         }
         /// <summary>
@@ -1219,13 +1223,15 @@ namespace JalveNo
                                     objXml.WriteAttributeString("RegistroPatronal", objCompNom.ObjEmisor.RegistroPatronal);
                                 if (objCompNom.ObjEmisor.RfcPatronOrigen != "")
                                     objXml.WriteAttributeString("RfcPatronOrigen", objCompNom.ObjEmisor.RfcPatronOrigen);
-                                // EntidadSNCF is always written inside Emisor, so ObjEntidadSNCF
-                                // must be non-null whenever ObjEmisor is set.
-                                objXml.WriteStartElement("nomina12:EntidadSNCF");
-                                objXml.WriteAttributeString("OrigenRecurso", objCompNom.ObjEmisor.ObjEntidadSNCF.OrigenRecurso);
-                                if (objCompNom.ObjEmisor.ObjEntidadSNCF.MontoRecursoPropio > 0)
-                                    objXml.WriteAttributeString("MontoRecursoPropio", objCompNom.ObjEmisor.ObjEntidadSNCF.MontoRecursoPropio.ToString("0.00"));
-                                objXml.WriteEndElement();
+                                // EntidadSNCF is optional (government employers only).
+                                if (objCompNom.ObjEmisor.ObjEntidadSNCF != null)
+                                {
+                                    objXml.WriteStartElement("nomina12:EntidadSNCF");
+                                    objXml.WriteAttributeString("OrigenRecurso", objCompNom.ObjEmisor.ObjEntidadSNCF.OrigenRecurso);
+                                    if (objCompNom.ObjEmisor.ObjEntidadSNCF.MontoRecursoPropio > 0)
+                                        objXml.WriteAttributeString("MontoRecursoPropio", objCompNom.ObjEmisor.ObjEntidadSNCF.MontoRecursoPropio.ToString("0.00"));
+                                    objXml.WriteEndElement();
+                                }
                                 objXml.WriteEndElement();
                             }
                             if (objCompNom.ObjReceptor != null)

@@ -654,20 +654,21 @@ namespace JalveNo
                 _NumDiasPagados = dcmNumDiasPagados;
             }
 
-            // One validator instance is reused for all three totals with no Clear() between calls;
-            // this relies on Carga resetting MsgError itself.
+            ObjValImporte.Clear();
             ObjValImporte.Carga("TotalPercepciones", dcmTotalPercepciones, false, false, 0, false, 0);
             if (ObjValImporte.MsgError == "")
                 _TotalPercepciones = ObjValImporte.Importe;
             else
                 strMsg = ObjValImporte.MsgError;
 
+            ObjValImporte.Clear();
             ObjValImporte.Carga("TotalDeducciones", dcmTotalDeducciones, false, false, 0, false, 0);
             if (ObjValImporte.MsgError == "")
                 _TotalDeducciones = ObjValImporte.Importe;
             else
                 strMsg = ObjValImporte.MsgError;
 
+            ObjValImporte.Clear();
             ObjValImporte.Carga("TotalOtrosPagos", dcmTotalOtrosPagos, false, false, 0, false, 0);
             if (ObjValImporte.MsgError == "")
                 _TotalOtrosPagos = ObjValImporte.Importe;

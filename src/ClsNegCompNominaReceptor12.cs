@@ -257,9 +257,11 @@ namespace JalveNo
             // These two amount checks are not guarded by Msg, so they run even after an earlier
             // failure. A failure in either one replaces the earlier message, and the second one's
             // message wins if both fail.
+            objNegImporte.Clear();
             objNegImporte.Carga("SalarioBaseCotApor", dcmSalarioBaseCotApor, false, false, 0, false, 0);
             if (objNegImporte.MsgError == "") _SalarioBaseCotApor = objNegImporte.Importe;
             else Msg = objNegImporte.MsgError;
+            objNegImporte.Clear();
             objNegImporte.Carga("SalarioDiarioIntegrado", dcmSalarioDiarioIntegrado, false, false, 0, false, 0);
             if (objNegImporte.MsgError == "") _SalarioDiarioIntegrado = objNegImporte.Importe;
             else Msg = objNegImporte.MsgError;

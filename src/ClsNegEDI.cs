@@ -445,6 +445,7 @@ namespace JalveNo
                 if (_Comprobante != null)
                 {
                     _objCompNomina = objCompNom;
+                    _lstCompNomina.Add(objCompNom);
                 }
                 else
                     _MsgError = "El objeto padre comprobante no existe";
@@ -459,6 +460,7 @@ namespace JalveNo
                 if (_Comprobante != null)
                 {
                     _ObjCompNomina12 = objCompNom12;
+                    _LstCompNomina12.Add(objCompNom12);
                 }
                 else
                     _MsgError = "El objeto padre comprobante no existe";

@@ -19,7 +19,7 @@ namespace JalveNo
         private ClsNegReceptor _Receptor;
         private List<ClsNegConceptos> _Conceptos;
         private ClsNegImpuestos _Impuestos;
-        private ClsNegCompNomina _objCompNomina;
+        private ClsNegCompNomina _objCompNomina = new ClsNegCompNomina();
         /// <summary>
         /// Created empty so callers can add payroll entries without creating the list first.
         /// </summary>
@@ -892,7 +892,7 @@ namespace JalveNo
         public string Generar(string strRutaPFX, string strLlave, string strRutaCerPEM, string strRutaXMLLocal, string strRutaXSLT, string strUsuario, string strPassword, string strServidorRemoto, string strRutaImagen)
         {
             // Copies the built parts into a ClsNegEDI, which does the actual signing and stamping.
-            // LstCompNomina is not copied, only ObjCompNomina is.
+            // The entries of LstCompNomina go first, then the payroll built here when it has a header.
             if (_MsgError == "")
             {
                 ClsNegEDI objBraraNor = new ClsNegEDI();
@@ -901,7 +901,9 @@ namespace JalveNo
                 objBraraNor.Emisor = this.Emisor;
                 objBraraNor.Impuestos = this.Impuestos;
                 objBraraNor.Receptor = this.Receptor;
-                objBraraNor.ObjCompNomina = this.ObjCompNomina;
+                objBraraNor.LstCompNomina.AddRange(this.LstCompNomina);
+                if (this.ObjCompNomina != null && this.ObjCompNomina.ObjNegDetNomina != null)
+                    objBraraNor.ComplementoNomina(this.ObjCompNomina);
                 objBraraNor.CompImplocal = this.ObjImpLocal;
                 objBraraNor.Generar(strRutaPFX, strLlave, strRutaCerPEM, strRutaXMLLocal, strRutaXSLT, strUsuario, strPassword,strServidorRemoto,true);
 
