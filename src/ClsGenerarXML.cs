@@ -251,7 +251,7 @@ namespace JalveNo
                     if (objNegEdi.Comprobante.SerieFolioFiscalOrig != "")
                         objXml.WriteAttributeString("SerieFolioFiscalOrig", objNegEdi.Comprobante.SerieFolioFiscalOrig);
                     if (objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("yyyy-MM-dd") != "1900-01-01")
-                        objXml.WriteAttributeString("FechaFolioFiscalOrig", objNegEdi.Comprobante.fecha.ToString("yyyy-MM-dd") + "T" + objNegEdi.Comprobante.fecha.ToString("HH:mm:ss"));
+                        objXml.WriteAttributeString("FechaFolioFiscalOrig", objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("yyyy-MM-dd") + "T" + objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("HH:mm:ss"));
                     if (objNegEdi.Comprobante.MontoFolioFiscalOrig != 0)
                         objXml.WriteAttributeString("MontoFolioFiscalOrig", objNegEdi.Comprobante.MontoFolioFiscalOrig.ToString("0.0#####"));
                     // Creo las secciones del XML
@@ -758,7 +758,7 @@ namespace JalveNo
                                 objXml.WriteEndElement();
 
                             }
-                            if (CompDet.OrderIdentification != null)
+                            if (CompDet.OrderIdentification.ReferenceDate != DateTime.MinValue)
                             {
                                 // ReferenceDate is written as a date only, as yyyy-MM-dd.
                                 objXml.WriteStartElement("detallista:ReferenceDate");
@@ -784,7 +784,7 @@ namespace JalveNo
                             objXml.WriteEndElement();
                         }
                         // Tag detallista:DeliveryNote
-                        if (CompDet.OrderIdentification != null)
+                        if (CompDet.DeliveryNote != null)
                         {
                             objXml.WriteStartElement("detallista:DeliveryNote");
                             foreach (ClsNegCompDetReferenceIdentification objReferenceIdentification in CompDet.DeliveryNote.LstReferenceIdentification)
@@ -800,12 +800,12 @@ namespace JalveNo
                                     objXml.WriteEndElement();
                                 }
                             }
-                            // ReferenceDate is compared with null here; the date is still written
-                            // with the same format as in orderIdentification.
-                            if (CompDet.OrderIdentification.ReferenceDate != null)
+                            // ReferenceDate is written only when given, with the same format as in
+                            // orderIdentification.
+                            if (CompDet.DeliveryNote.ReferenceDate != DateTime.MinValue)
                             {
                                 objXml.WriteStartElement("detallista:ReferenceDate");
-                                objXml.WriteValue(CompDet.OrderIdentification.ReferenceDate.ToString("yyyy-MM-dd"));
+                                objXml.WriteValue(CompDet.DeliveryNote.ReferenceDate.ToString("yyyy-MM-dd"));
                                 objXml.WriteEndElement();
                             }
                             objXml.WriteEndElement();
@@ -985,7 +985,7 @@ namespace JalveNo
                             objXml.WriteEndElement();
                         }
                         // Tag de cargos y descuentos
-                        if (CompDet.LstAllowanceCharge != null)
+                        if (CompDet.LstTotalAllowanceCharge != null)
                         {
                             foreach (ClsNegCompDetTotalAllowanceCharge objACharge in CompDet.LstTotalAllowanceCharge)
                             {

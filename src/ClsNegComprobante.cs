@@ -384,6 +384,15 @@ namespace JalveNo
                     _fechaFolioFiscalOrig = dtpFechaFolioFiscalOrig;
             }
 
+            if (strError == "")
+            {
+                oValImporte.Clear();
+                oValImporte.Carga("MontoFolioFiscalOrig", dcmMontoFolioFiscalOrig, false, false, 0, false, 0);
+                if (oValImporte.MsgError == "")
+                    _montoFolioFiscalOrig = oValImporte.Importe;
+                else strError = oValImporte.MsgError;
+            }
+
 
             return strError;
         }

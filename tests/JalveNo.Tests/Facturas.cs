@@ -29,10 +29,10 @@ namespace JalveNo.Tests
         /// Comprobante, emisor con domicilio fiscal y expedido en, regimen, receptor con domicilio,
         /// dos conceptos (uno con cuenta predial), traslado de IVA y retención de ISR.
         /// </summary>
-        public static ClsNegEDI Nueva()
+        public static ClsNegEDI Nueva(string strFolioFiscalOrig = "", string strSerieFolioFiscalOrig = "", DateTime? dtpFechaFolioFiscalOrig = null, decimal dcmMontoFolioFiscalOrig = 0m)
         {
             ClsNegEDI objEdi = new ClsNegEDI();
-            objEdi.comprobantecfd(0, 0, "A", "123", new DateTime(2016, 5, 4, 14, 30, 0), "Pago en una sola exhibicion", "", 1000m, 0m, "", "", "MXN", 1060m, "Transferencia", TipoDeComprobante.ingreso, "Monterrey, Nuevo Leon", "", "", "", DateTime.Parse("1900-01-01"), 0m);
+            objEdi.comprobantecfd(0, 0, "A", "123", new DateTime(2016, 5, 4, 14, 30, 0), "Pago en una sola exhibicion", "", 1000m, 0m, "", "", "MXN", 1060m, "Transferencia", TipoDeComprobante.ingreso, "Monterrey, Nuevo Leon", "", strFolioFiscalOrig, strSerieFolioFiscalOrig, dtpFechaFolioFiscalOrig ?? DateTime.Parse("1900-01-01"), dcmMontoFolioFiscalOrig);
             objEdi.EmisorCfd("AAA010101AAA", "Empresa de Prueba SA de CV");
             objEdi.EmisorDomicilioFiscalCfd("Av. Juarez", "100", "", "Centro", "", "", "Monterrey", "Nuevo Leon", "Mexico", "64000");
             objEdi.EmisorDomicilioExpedidoEn("Calle 2", "5", "", "", "", "", "Monterrey", "Nuevo Leon", "Mexico", "64010");

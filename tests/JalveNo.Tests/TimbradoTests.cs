@@ -148,6 +148,8 @@ namespace JalveNo.Tests
         public void J13_Access_GeneraXmlTimbradoEImagen()
         {
             ClsNegEDIAccess objAccess = NuevaAccess();
+            Assert.Equal("", objAccess.RetencionesLocales("5 al millar", "0.5", "5"));
+            Assert.Equal("", objAccess.TrasladosLocales("ISH", "3", "30"));
             string ruta = Facturas.RutaTemporal(".xml");
             string imagen = Facturas.RutaTemporal(".png");
             Assert.Equal("", objAccess.Generar(Facturas.Pfx, Facturas.LlavePfx, Facturas.Cer, ruta, Facturas.Xslt, ServidorPac.Usuario, ServidorPac.Password, ServidorPac.Url, imagen));
@@ -156,6 +158,9 @@ namespace JalveNo.Tests
             XmlElement tfd = (XmlElement)doc.SelectSingleNode("//cfdi:Complemento/tfd:TimbreFiscalDigital", Facturas.Espacios(doc));
             Assert.Equal(objAccess.Timbrado.UUDI, tfd.GetAttribute("UUID"));
             Assert.Equal("77", doc.DocumentElement.GetAttribute("folio"));
+            XmlElement imp = (XmlElement)doc.SelectSingleNode("//cfdi:Complemento/implocal:ImpuestosLocales", Facturas.Espacios(doc));
+            Assert.Equal("5.00", imp.GetAttribute("TotaldeRetenciones"));
+            Assert.Equal("30.00", imp.GetAttribute("TotaldeTraslados"));
             Assert.True(new FileInfo(imagen).Length > 0);
         }
 
