@@ -9,14 +9,6 @@ namespace JalveNo.Tests
 {
     public class ComplementosTests
     {
-        private static XmlDocument Sellar(ClsNegEDI objEdi)
-        {
-            string ruta = Facturas.RutaTemporal(".xml");
-            objEdi.Generar(Facturas.Pfx, Facturas.LlavePfx, Facturas.Cer, ruta, Facturas.Xslt, "", "", "", false);
-            Assert.Equal("", objEdi.MsgError);
-            return Facturas.Cargar(ruta);
-        }
-
         private static string[] Hijos(XmlNode nodo)
         {
             return nodo.ChildNodes.Cast<XmlNode>().Select(x => x.LocalName).ToArray();
@@ -41,7 +33,7 @@ namespace JalveNo.Tests
             ClsNegEDI objEdi = Facturas.Nueva();
             Assert.Equal("", objEdi.ClomplementoDetallistaCfd(objDet));
 
-            XmlDocument doc = Sellar(objEdi);
+            XmlDocument doc = Facturas.Sellar(objEdi);
             XmlNamespaceManager ns = Facturas.Espacios(doc);
             XmlNode det = doc.SelectSingleNode("//cfdi:Complemento/detallista:detallista", ns);
             Assert.Equal(new[] { "requestForPaymentIdentification", "specialInstruction", "orderIdentification", "DeliveryNote", "buyer", "seller", "allowanceCharge", "lineItem", "totalAmount", "TotalAllowanceCharge" }, Hijos(det));
@@ -64,7 +56,7 @@ namespace JalveNo.Tests
             ClsNegEDI objEdi = Facturas.Nueva();
             objEdi.ClomplementoDetallistaCfd(objDet);
 
-            XmlDocument doc = Sellar(objEdi);
+            XmlDocument doc = Facturas.Sellar(objEdi);
             XmlNode det = doc.SelectSingleNode("//cfdi:Complemento/detallista:detallista", Facturas.Espacios(doc));
             Assert.Equal(new[] { "orderIdentification", "buyer", "totalAmount", "TotalAllowanceCharge" }, Hijos(det));
             Assert.Equal(new[] { "referenceIdentification" }, Hijos(det.FirstChild));
@@ -87,7 +79,7 @@ namespace JalveNo.Tests
             ClsNegEDI objEdi = Facturas.Nueva();
             Assert.Equal("", objEdi.ClomplementoDetallistaCfd(objImp));
 
-            XmlDocument doc = Sellar(objEdi);
+            XmlDocument doc = Facturas.Sellar(objEdi);
             XmlNamespaceManager ns = Facturas.Espacios(doc);
             XmlElement imp = (XmlElement)doc.SelectSingleNode("//cfdi:Complemento/implocal:ImpuestosLocales", ns);
             Assert.Equal("1.0", imp.GetAttribute("version"));
@@ -112,7 +104,7 @@ namespace JalveNo.Tests
             ClsNegEDI objEdi = Facturas.Nueva();
             Assert.Equal("", objEdi.ComplementoComercioExterior(objCE));
 
-            XmlDocument doc = Sellar(objEdi);
+            XmlDocument doc = Facturas.Sellar(objEdi);
             XmlNamespaceManager ns = Facturas.Espacios(doc);
             XmlElement ce = (XmlElement)doc.SelectSingleNode("//cfdi:Complemento/cce:ComercioExterior", ns);
             Assert.Equal("A1", ce.GetAttribute("ClaveDePedimento"));
@@ -133,7 +125,7 @@ namespace JalveNo.Tests
             ClsNegEDI objEdi = Facturas.Nueva();
             Assert.Equal("", objEdi.ComplementoINE(objINE));
 
-            XmlDocument doc = Sellar(objEdi);
+            XmlDocument doc = Facturas.Sellar(objEdi);
             XmlNamespaceManager ns = Facturas.Espacios(doc);
             XmlElement ine = (XmlElement)doc.SelectSingleNode("//cfdi:Complemento/ine:INE", ns);
             Assert.Equal("Ordinario", ine.GetAttribute("TipoProceso"));
@@ -145,7 +137,7 @@ namespace JalveNo.Tests
         {
             ClsNegEDI objEdi = Facturas.Nueva("FF-001", "B", new DateTime(2015, 1, 2, 3, 4, 5), 3180m);
 
-            XmlElement raiz = Sellar(objEdi).DocumentElement;
+            XmlElement raiz = Facturas.Sellar(objEdi).DocumentElement;
             Assert.Equal("FF-001", raiz.GetAttribute("FolioFiscalOrig"));
             Assert.Equal("B", raiz.GetAttribute("SerieFolioFiscalOrig"));
             Assert.Equal("2015-01-02T03:04:05", raiz.GetAttribute("FechaFolioFiscalOrig"));

@@ -48,6 +48,35 @@ namespace JalveNo.Tests
             return objEdi;
         }
 
+        /// <summary>
+        /// La misma factura cargada con cadenas en la fachada para Access.
+        /// </summary>
+        public static ClsNegEDIAccess NuevaAccess()
+        {
+            ClsNegEDIAccess objAccess = new ClsNegEDIAccess();
+            objAccess.comprobantecfd("0", "0", "B", "77", "2016-05-04 09:15:00", "Pago en una sola exhibicion", "", "1000", "0", "", "", "MXN", "1160", "Efectivo", "ingreso", "Monterrey, Nuevo Leon", "", "", "", "", "");
+            objAccess.EmisorCfd("AAA010101AAA", "Empresa de Prueba SA de CV");
+            objAccess.EmisorDomicilioFiscalCfd("Av. Juarez", "100", "", "Centro", "", "", "Monterrey", "Nuevo Leon", "Mexico", "64000");
+            objAccess.EmisorRegimen("Regimen General de Ley Personas Morales");
+            objAccess.ReceptorCfd("XAXX010101000", "Publico en General");
+            objAccess.ConceptosCfd("1", "pieza", "", "Producto", "1000", "1000");
+            objAccess.ImpuestosCfd("0", "160");
+            objAccess.ImpuestosTrasladoCfd("160", "16", "IVA");
+            Assert.Equal("", objAccess.MsgError);
+            return objAccess;
+        }
+
+        /// <summary>
+        /// Genera sin timbrar y carga el archivo escrito.
+        /// </summary>
+        public static XmlDocument Sellar(ClsNegEDI objEdi)
+        {
+            string ruta = RutaTemporal(".xml");
+            objEdi.Generar(Pfx, LlavePfx, Cer, ruta, Xslt, "", "", "", false);
+            Assert.Equal("", objEdi.MsgError);
+            return Cargar(ruta);
+        }
+
         public static XmlDocument Cargar(string strRuta)
         {
             XmlDocument doc = new XmlDocument();

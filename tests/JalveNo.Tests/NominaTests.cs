@@ -8,27 +8,13 @@ namespace JalveNo.Tests
 {
     public class NominaTests
     {
-        private static XmlDocument Sellar(ClsNegEDI objEdi)
-        {
-            string ruta = Facturas.RutaTemporal(".xml");
-            objEdi.Generar(Facturas.Pfx, Facturas.LlavePfx, Facturas.Cer, ruta, Facturas.Xslt, "", "", "", false);
-            Assert.Equal("", objEdi.MsgError);
-            return Facturas.Cargar(ruta);
-        }
-
-        private static ClsNegCompNomina Nomina11(string strNumEmpleado)
-        {
-            ClsNegCompNomina objNom = new ClsNegCompNomina();
-            objNom.Cargar("B5510768108", strNumEmpleado, "XEXX010101HNEXXXA4", 2, "12345678901", new DateTime(2016, 5, 15), new DateTime(2016, 5, 1), new DateTime(2016, 5, 15), 15m, "Ventas", "", "", new DateTime(2010, 1, 1), 300, "Vendedor", "Base", "Diurna", "Quincenal", 500m, 1, 520m);
-            objNom.CargarPercepciones(1000m, 0m);
-            objNom.CargarListaPercepcion("001", "00500", "Sueldos", 1000m, 0m);
-            return objNom;
-        }
-
         [Fact]
         public void J7_ComplementoNomina_LlegaAlXml()
         {
-            ClsNegCompNomina objNom = Nomina11("120");
+            ClsNegCompNomina objNom = new ClsNegCompNomina();
+            objNom.Cargar("B5510768108", "120", "XEXX010101HNEXXXA4", 2, "12345678901", new DateTime(2016, 5, 15), new DateTime(2016, 5, 1), new DateTime(2016, 5, 15), 15m, "Ventas", "", "", new DateTime(2010, 1, 1), 300, "Vendedor", "Base", "Diurna", "Quincenal", 500m, 1, 520m);
+            objNom.CargarPercepciones(1000m, 0m);
+            objNom.CargarListaPercepcion("001", "00500", "Sueldos", 1000m, 0m);
             objNom.CargarDeducciones(0m, 100m);
             objNom.CargarListaDeduccion("002", "00300", "ISR", 0m, 100m);
             objNom.AgregarIncapacidades(1m, 2, 50m);
@@ -36,7 +22,7 @@ namespace JalveNo.Tests
             ClsNegEDI objEdi = Facturas.Nueva();
             Assert.Equal("", objEdi.ComplementoNomina(objNom));
 
-            XmlDocument doc = Sellar(objEdi);
+            XmlDocument doc = Facturas.Sellar(objEdi);
             XmlNamespaceManager ns = Facturas.Espacios(doc);
             XmlElement nomina = (XmlElement)doc.SelectSingleNode("/cfdi:Comprobante/cfdi:Complemento/nomina:Nomina", ns);
             Assert.Equal("XEXX010101HNEXXXA4", nomina.GetAttribute("CURP"));
@@ -66,7 +52,7 @@ namespace JalveNo.Tests
             ClsNegEDI objEdi = Facturas.Nueva();
             Assert.Equal("", objEdi.ComplementoNomina12(objNom));
 
-            XmlDocument doc = Sellar(objEdi);
+            XmlDocument doc = Facturas.Sellar(objEdi);
             XmlNamespaceManager ns = Facturas.Espacios(doc);
             XmlElement nomina = (XmlElement)doc.SelectSingleNode("//cfdi:Complemento/nomina12:Nomina", ns);
             Assert.Equal("1000.00", nomina.GetAttribute("TotalPercepciones"));
@@ -113,15 +99,7 @@ namespace JalveNo.Tests
         [Fact]
         public void J13_Access_NominaLlegaAlXmlTimbrado()
         {
-            ClsNegEDIAccess objAccess = new ClsNegEDIAccess();
-            objAccess.comprobantecfd("0", "0", "N", "88", "2016-05-15 10:00:00", "Pago en una sola exhibicion", "", "1000", "0", "", "", "MXN", "900", "Transferencia", "egreso", "Monterrey, Nuevo Leon", "", "", "", "", "");
-            objAccess.EmisorCfd("AAA010101AAA", "Empresa de Prueba SA de CV");
-            objAccess.EmisorDomicilioFiscalCfd("Av. Juarez", "100", "", "Centro", "", "", "Monterrey", "Nuevo Leon", "Mexico", "64000");
-            objAccess.EmisorRegimen("Regimen General de Ley Personas Morales");
-            objAccess.ReceptorCfd("XEXX010101000", "Empleado de Prueba");
-            objAccess.ConceptosCfd("1", "ACT", "", "Pago de nomina", "1000", "1000");
-            objAccess.ImpuestosCfd("100", "0");
-            objAccess.ImpuestosRetencionesCfd("100", "ISR");
+            ClsNegEDIAccess objAccess = Facturas.NuevaAccess();
             Assert.Equal("", objAccess.Cargar("B5510768108", "121", "XEXX010101HNEXXXA4", "2", "12345678901", "2016-05-15", "2016-05-01", "2016-05-15", "15", "Ventas", "", "", "2010-01-01", "300", "Vendedor", "Base", "Diurna", "Quincenal", "500", "1", "520"));
             Assert.Equal("", objAccess.CargarPercepciones("1000", "0"));
             Assert.Equal("", objAccess.CargarListaPercepcion("001", "00500", "Sueldos", "1000", "0"));

@@ -12,12 +12,8 @@ namespace JalveNo.Tests
         [Fact]
         public void J1_Generar_EscribeComprobanteSellado()
         {
-            string ruta = Facturas.RutaTemporal(".xml");
             ClsNegEDI objEdi = Facturas.Nueva();
-            objEdi.Generar(Facturas.Pfx, Facturas.LlavePfx, Facturas.Cer, ruta, Facturas.Xslt, "", "", "", false);
-            Assert.Equal("", objEdi.MsgError);
-
-            XmlDocument doc = Facturas.Cargar(ruta);
+            XmlDocument doc = Facturas.Sellar(objEdi);
             XmlNamespaceManager ns = Facturas.Espacios(doc);
             XmlElement raiz = doc.DocumentElement;
             Assert.Equal("cfdi:Comprobante", raiz.Name);
@@ -42,9 +38,7 @@ namespace JalveNo.Tests
         [Fact]
         public void J2_J3_GenerarStream_MismoComprobanteQueElArchivo()
         {
-            string ruta = Facturas.RutaTemporal(".xml");
-            Facturas.Nueva().Generar(Facturas.Pfx, Facturas.LlavePfx, Facturas.Cer, ruta, Facturas.Xslt, "", "", "", false);
-            string esperado = Facturas.Cargar(ruta).DocumentElement.OuterXml;
+            string esperado = Facturas.Sellar(Facturas.Nueva()).DocumentElement.OuterXml;
 
             ClsNegEDI objRutas = Facturas.Nueva();
             Stream stmRutas = objRutas.GenerarStream(Facturas.Pfx, Facturas.LlavePfx, Facturas.Cer, "", Facturas.Xslt, "", "", "", false);

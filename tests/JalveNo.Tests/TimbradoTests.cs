@@ -129,25 +129,10 @@ namespace JalveNo.Tests
             Assert.StartsWith("No se pudo abrir el PFX", objPfx.MsgError);
         }
 
-        private static ClsNegEDIAccess NuevaAccess()
-        {
-            ClsNegEDIAccess objAccess = new ClsNegEDIAccess();
-            objAccess.comprobantecfd("0", "0", "B", "77", "2016-05-04 09:15:00", "Pago en una sola exhibicion", "", "1000", "0", "", "", "MXN", "1160", "Efectivo", "ingreso", "Monterrey, Nuevo Leon", "", "", "", "", "");
-            objAccess.EmisorCfd("AAA010101AAA", "Empresa de Prueba SA de CV");
-            objAccess.EmisorDomicilioFiscalCfd("Av. Juarez", "100", "", "Centro", "", "", "Monterrey", "Nuevo Leon", "Mexico", "64000");
-            objAccess.EmisorRegimen("Regimen General de Ley Personas Morales");
-            objAccess.ReceptorCfd("XAXX010101000", "Publico en General");
-            objAccess.ConceptosCfd("1", "pieza", "", "Producto", "1000", "1000");
-            objAccess.ImpuestosCfd("0", "160");
-            objAccess.ImpuestosTrasladoCfd("160", "16", "IVA");
-            Assert.Equal("", objAccess.MsgError);
-            return objAccess;
-        }
-
         [Fact]
         public void J13_Access_GeneraXmlTimbradoEImagen()
         {
-            ClsNegEDIAccess objAccess = NuevaAccess();
+            ClsNegEDIAccess objAccess = Facturas.NuevaAccess();
             Assert.Equal("", objAccess.RetencionesLocales("5 al millar", "0.5", "5"));
             Assert.Equal("", objAccess.TrasladosLocales("ISH", "3", "30"));
             string ruta = Facturas.RutaTemporal(".xml");
@@ -167,8 +152,8 @@ namespace JalveNo.Tests
         [Fact]
         public void J14_Access_CancelaStreamYRuta()
         {
-            ClsNegEDIAccess objUno = NuevaAccess();
-            ClsNegEDIAccess objDos = NuevaAccess();
+            ClsNegEDIAccess objUno = Facturas.NuevaAccess();
+            ClsNegEDIAccess objDos = Facturas.NuevaAccess();
             objUno.Generar(Facturas.Pfx, Facturas.LlavePfx, Facturas.Cer, Facturas.RutaTemporal(".xml"), Facturas.Xslt, ServidorPac.Usuario, ServidorPac.Password, ServidorPac.Url, Facturas.RutaTemporal(".png"));
             objDos.Generar(Facturas.Pfx, Facturas.LlavePfx, Facturas.Cer, Facturas.RutaTemporal(".xml"), Facturas.Xslt, ServidorPac.Usuario, ServidorPac.Password, ServidorPac.Url, Facturas.RutaTemporal(".png"));
 
