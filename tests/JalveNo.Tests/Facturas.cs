@@ -49,7 +49,7 @@ namespace JalveNo.Tests
         }
 
         /// <summary>
-        /// La misma factura cargada con cadenas en la fachada para Access.
+        /// Una factura de un concepto con traslado de IVA, cargada con cadenas en la fachada para Access.
         /// </summary>
         public static ClsNegEDIAccess NuevaAccess()
         {

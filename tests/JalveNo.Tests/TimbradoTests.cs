@@ -70,10 +70,11 @@ namespace JalveNo.Tests
             ClsNegRespuesta porArchivo = objTimbrado.Timbrar(ServidorPac.Usuario, ServidorPac.Password, "AAA010101AAA", "XAXX010101000", "123", ruta);
             ClsNegRespuesta porStream = objTimbrado.Timbrar(ServidorPac.Usuario, ServidorPac.Password, "AAA010101AAA", "XAXX010101000", "123", new MemoryStream(xml), ServidorPac.Url);
             Assert.Equal("", objTimbrado.MsgError);
+            string sello = Facturas.Cargar(ruta).DocumentElement.GetAttribute("sello");
             foreach (ClsNegRespuesta res in new[] { porBytes, porArchivo, porStream })
             {
                 Assert.Equal(36, res.UUDI.Length);
-                Assert.Equal(Facturas.Cargar(ruta).DocumentElement.GetAttribute("sello"), res.SelloCFD);
+                Assert.Equal(sello, res.SelloCFD);
                 Assert.Equal("1.0", res.Version);
             }
             Assert.NotEqual(porBytes.UUDI, porArchivo.UUDI);
