@@ -97,8 +97,8 @@ namespace JalveNo
         }
 
         /// <summary>
-        /// Stamps against the server named in strServidorRemoto. stm must be a MemoryStream, or the
-        /// cast throws and the error lands in MsgError.
+        /// Stamps against the server named in strServidorRemoto. stm may be any Stream; its bytes are
+        /// taken with StreamToByteArray.
         /// </summary>
         public ClsNegRespuesta Timbrar(string strUsuario, string strPassword, 
                                         string strRFCEmisor, string strRFCReceptor, string strFolio, Stream stm,
@@ -110,7 +110,7 @@ namespace JalveNo
             JalveNo.WebReference.RequestCFDi objReq = new JalveNo.WebReference.RequestCFDi();
             try
             {
-                byte[] buff = ((MemoryStream)stm).ToArray();
+                byte[] buff = StreamToByteArray(stm);
 
                 objReq.Archivo = buff;
                 objReq.NombreArchivo = "ReqBuzonE.xml";
@@ -170,9 +170,8 @@ namespace JalveNo
             JalveNo.WebReference.RequestCancelaCFDi objCancelaCFDi = new JalveNo.WebReference.RequestCancelaCFDi();
             try
             {
-                // stmPfx must be a MemoryStream, or the cast throws and the error is reported in
-                // MsgError.
-                byte[] buff = ((MemoryStream)stmPfx).ToArray();
+                // stmPfx may be any Stream; StreamToByteArray takes its bytes.
+                byte[] buff = StreamToByteArray(stmPfx);
                 objCancelaCFDi.Usuario = strUsuario;
                 objCancelaCFDi.Password = strPassword;
                 objCancelaCFDi.Pfx = buff;

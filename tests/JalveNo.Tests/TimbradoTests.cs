@@ -68,7 +68,7 @@ namespace JalveNo.Tests
 
             ClsNegRespuesta porBytes = objTimbrado.Timbrar(ServidorPac.Usuario, ServidorPac.Password, "AAA010101AAA", "123", xml);
             ClsNegRespuesta porArchivo = objTimbrado.Timbrar(ServidorPac.Usuario, ServidorPac.Password, "AAA010101AAA", "XAXX010101000", "123", ruta);
-            ClsNegRespuesta porStream = objTimbrado.Timbrar(ServidorPac.Usuario, ServidorPac.Password, "AAA010101AAA", "XAXX010101000", "123", new MemoryStream(xml), ServidorPac.Url);
+            ClsNegRespuesta porStream = objTimbrado.Timbrar(ServidorPac.Usuario, ServidorPac.Password, "AAA010101AAA", "XAXX010101000", "123", File.OpenRead(ruta), ServidorPac.Url);
             Assert.Equal("", objTimbrado.MsgError);
             string sello = Facturas.Cargar(ruta).DocumentElement.GetAttribute("sello");
             foreach (ClsNegRespuesta res in new[] { porBytes, porArchivo, porStream })
@@ -107,7 +107,7 @@ namespace JalveNo.Tests
             Assert.Equal("", Timbrar(objDos, Facturas.RutaTemporal(".xml"), ServidorPac.Usuario));
 
             ClsNegEDI objCancela = new ClsNegEDI();
-            ClsNegRespuesta res = objCancela.CancelaCFdi(ServidorPac.Usuario, ServidorPac.Password, new MemoryStream(File.ReadAllBytes(Facturas.Pfx)), Facturas.LlavePfx, "AAA010101AAA", objUno.Timbrado.UUDI, ServidorPac.Url);
+            ClsNegRespuesta res = objCancela.CancelaCFdi(ServidorPac.Usuario, ServidorPac.Password, File.OpenRead(Facturas.Pfx), Facturas.LlavePfx, "AAA010101AAA", objUno.Timbrado.UUDI, ServidorPac.Url);
             Assert.Equal("", objCancela.MsgError);
             Assert.Equal(objUno.Timbrado.UUDI, res.UUDI);
             Assert.False(string.IsNullOrEmpty(res.SelloSAT));
@@ -122,7 +122,7 @@ namespace JalveNo.Tests
         {
             ClsNegEDI objCancela = new ClsNegEDI();
             string uuid = Guid.NewGuid().ToString().ToUpper();
-            Assert.Null(objCancela.CancelaCFdi(ServidorPac.Usuario, ServidorPac.Password, new MemoryStream(File.ReadAllBytes(Facturas.Pfx)), Facturas.LlavePfx, "AAA010101AAA", uuid, ServidorPac.Url));
+            Assert.Null(objCancela.CancelaCFdi(ServidorPac.Usuario, ServidorPac.Password, File.OpenRead(Facturas.Pfx), Facturas.LlavePfx, "AAA010101AAA", uuid, ServidorPac.Url));
             Assert.Equal("El UUID " + uuid + " no fue timbrado para el RFC AAA010101AAA", objCancela.MsgError);
 
             ClsNegEDI objPfx = new ClsNegEDI();
@@ -159,14 +159,14 @@ namespace JalveNo.Tests
             objDos.Generar(Facturas.Pfx, Facturas.LlavePfx, Facturas.Cer, Facturas.RutaTemporal(".xml"), Facturas.Xslt, ServidorPac.Usuario, ServidorPac.Password, ServidorPac.Url, Facturas.RutaTemporal(".png"));
 
             ClsNegEDIAccess objCancela = new ClsNegEDIAccess();
-            ClsNegRespuesta res = objCancela.CancelaCFdiStream(ServidorPac.Usuario, ServidorPac.Password, new MemoryStream(File.ReadAllBytes(Facturas.Pfx)), Facturas.LlavePfx, "AAA010101AAA", objUno.Timbrado.UUDI, ServidorPac.Url);
+            ClsNegRespuesta res = objCancela.CancelaCFdiStream(ServidorPac.Usuario, ServidorPac.Password, File.OpenRead(Facturas.Pfx), Facturas.LlavePfx, "AAA010101AAA", objUno.Timbrado.UUDI, ServidorPac.Url);
             Assert.Equal("", objCancela.MsgError);
             Assert.Equal(objUno.Timbrado.UUDI, res.UUDI);
 
             Assert.Equal("", objCancela.CancelaCFdi(ServidorPac.Usuario, ServidorPac.Password, Facturas.Pfx, Facturas.LlavePfx, "AAA010101AAA", objDos.Timbrado.UUDI, ServidorPac.Url));
             Assert.Equal(objDos.Timbrado.UUDI, objCancela.Timbrado.UUDI);
 
-            Assert.Null(objCancela.CancelaCFdiStream(ServidorPac.Usuario, ServidorPac.Password, new MemoryStream(File.ReadAllBytes(Facturas.Pfx)), Facturas.LlavePfx, "AAA010101AAA", objUno.Timbrado.UUDI, ServidorPac.Url));
+            Assert.Null(objCancela.CancelaCFdiStream(ServidorPac.Usuario, ServidorPac.Password, File.OpenRead(Facturas.Pfx), Facturas.LlavePfx, "AAA010101AAA", objUno.Timbrado.UUDI, ServidorPac.Url));
             Assert.Equal("El UUID " + objUno.Timbrado.UUDI + " ya fue cancelado", objCancela.MsgError);
         }
     }
