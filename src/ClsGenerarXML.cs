@@ -48,29 +48,25 @@ namespace JalveNo
                 objXml.WriteAttributeString("xmlns:cfdi", "http://www.sat.gob.mx/cfd/3");
                 objXml.WriteAttributeString("xmlns:xsi", "http://www.w3.org/2001/XMLSchema-instance");
 
-                // Each of these three checks writes its own xsi:schemaLocation; every one of them
-                // runs, so the writer sees that attribute three times on the same element.
-                if (objNegEdi.CompDetallista == null)
-                    objXml.WriteAttributeString("xsi:schemaLocation", _xsischemaLocation);
-                else
+                // Each of these three checks adds its complement's location to one local value,
+                // which is written once as xsi:schemaLocation after the last of them.
+                string strSchemaLocation = _xsischemaLocation;
+                if (objNegEdi.CompDetallista != null)
                 {
-                    objXml.WriteAttributeString("xsi:schemaLocation", _xsischemaLocationComDet);
+                    strSchemaLocation += ' ' + _xsischemaLocationComDet;
                     objXml.WriteAttributeString("xmlns:detallista", "http://www.sat.gob.mx/detallista");
                 }
-                if (objNegEdi.CompComercioExterior == null)
-                    objXml.WriteAttributeString("xsi:schemaLocation", _xsischemaLocation);
-                else
+                if (objNegEdi.CompComercioExterior != null)
                 {
-                    objXml.WriteAttributeString("xsi:schemaLocation", _xsischemaLocationComComercioExt);
+                    strSchemaLocation += ' ' + _xsischemaLocationComComercioExt;
                     objXml.WriteAttributeString("xmlns:cce", "http://www.sat.gob.mx/ComercioExterior");
                 }
-                if (objNegEdi.CompINE == null)
-                    objXml.WriteAttributeString("xsi:schemaLocation", _xsischemaLocation);
-                else
+                if (objNegEdi.CompINE != null)
                 {
-                    objXml.WriteAttributeString("xsi:schemaLocation", _xsiSchemaLocationComINE);
+                    strSchemaLocation += ' ' + _xsiSchemaLocationComINE;
                     objXml.WriteAttributeString("xmlns:ine", "http://www.sat.gob.mx/ine");
                 }
+                objXml.WriteAttributeString("xsi:schemaLocation", strSchemaLocation);
                 // El TimbrFiscalDigital se agrega hasta que el documento esta autorizado.
                 // Creo los atributos del XML
                 objXml.WriteAttributeString("version", objNegEdi.Comprobante.Version);
@@ -103,8 +99,8 @@ namespace JalveNo
                 if (objNegEdi.Comprobante.FolioFiscalOrig != "") objXml.WriteAttributeString("FolioFiscalOrig", objNegEdi.Comprobante.FolioFiscalOrig);
                 if (objNegEdi.Comprobante.SerieFolioFiscalOrig != "") objXml.WriteAttributeString("SerieFolioFiscalOrig", objNegEdi.Comprobante.SerieFolioFiscalOrig);
                 // A FechaFolioFiscalOrig of 1900-01-01 is treated as "not set". Any other date
-                // enables the attribute, whose value is built from the comprobante's own fecha.
-                if (objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("yyyy-MM-dd")!="1900-01-01") objXml.WriteAttributeString("FechaFolioFiscalOrig", objNegEdi.Comprobante.fecha.ToString("yyyy-MM-dd") + "T" + objNegEdi.Comprobante.fecha.ToString("HH:mm:ss"));
+                // is written in the same form as fecha.
+                if (objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("yyyy-MM-dd")!="1900-01-01") objXml.WriteAttributeString("FechaFolioFiscalOrig", objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("yyyy-MM-dd") + "T" + objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("HH:mm:ss"));
                 if (objNegEdi.Comprobante.MontoFolioFiscalOrig != 0) objXml.WriteAttributeString("MontoFolioFiscalOrig", objNegEdi.Comprobante.MontoFolioFiscalOrig.ToString("0.0#####"));
                 // Creo las secciones del XML
                 if (strResultado == "")
@@ -166,33 +162,33 @@ namespace JalveNo
                     objXml.WriteAttributeString("xmlns:cfdi", "http://www.sat.gob.mx/cfd/3");
                     objXml.WriteAttributeString("xmlns:xsi", "http://www.w3.org/2001/XMLSchema-instance");
 
+                    // The locations are gathered in a local copy, so the field keeps its base
+                    // value for any later call on this instance.
+                    string strSchemaLocation = _xsischemaLocation;
                     if (objNegEdi.CompDetallista != null)
                     {
-                        // The append changes the field itself, not a local copy, so the longer
-                        // value stays on this instance and is the starting point for any later
-                        // call that writes the schema location.
-                        _xsischemaLocation += ' ' + _xsischemaLocationComDet;
+                        strSchemaLocation += ' ' + _xsischemaLocationComDet;
                         objXml.WriteAttributeString("xmlns:detallista", "http://www.sat.gob.mx/detallista");
                     }
                     // LstCompNomina and LstCompNomina12 are read without a null check, so these
                     // lists must be non-null even when they are empty.
                     if (objNegEdi.LstCompNomina.Count > 0)
                     {
-                        // This assignment replaces the accumulated field rather than appending to
+                        // This assignment replaces the accumulated value rather than appending to
                         // it, so any detallista location added just above is dropped; the nomina12
                         // branch below does the same, and the order of these checks decides which
                         // locations survive.
-                        _xsischemaLocation = _xsischemaLocationComNom;
+                        strSchemaLocation = _xsischemaLocationComNom;
                         objXml.WriteAttributeString("xmlns:nomina", "http://www.sat.gob.mx/nomina");
                     }
                     if (objNegEdi.LstCompNomina12.Count > 0)
                     {
-                        _xsischemaLocation = _xsischemaLocationComNom12;
+                        strSchemaLocation = _xsischemaLocationComNom12;
                         objXml.WriteAttributeString("xmlns:nomina12", "http://www.sat.gob.mx/nomina12");
                     }
                     if (objNegEdi.CompImplocal != null)
                     {
-                        _xsischemaLocation += ' ' + _xsischemaLocationComImpLocal;
+                        strSchemaLocation += ' ' + _xsischemaLocationComImpLocal;
                         objXml.WriteAttributeString("xmlns:implocal", "http://www.sat.gob.mx/implocal");
                     }
                     // CompComercioExterior and CompINE are dereferenced without a null check here,
@@ -200,19 +196,19 @@ namespace JalveNo
                     // ObjNegCompCExt or a null TipoProceso instead.
                     if (objNegEdi.CompComercioExterior.ObjNegCompCExt!=null)
                     {
-                        _xsischemaLocation += ' ' + _xsischemaLocationComComercioExt;
+                        strSchemaLocation += ' ' + _xsischemaLocationComComercioExt;
                         objXml.WriteAttributeString("xmlns:cce", "http://www.sat.gob.mx/ComercioExterior");
                     }
                     if (objNegEdi.CompINE.TipoProceso!=null)
                     {
-                        _xsischemaLocation += ' ' + _xsiSchemaLocationComINE;
+                        strSchemaLocation += ' ' + _xsiSchemaLocationComINE;
                         objXml.WriteAttributeString("xmlns:ine", "http://www.sat.gob.mx/ine");
                     }
                     // The schema location goes out as one attribute only after every complement
                     // has had its say, because the namespaces above can append to it or replace
                     // it; it must still precede the first child element, since XmlTextWriter
                     // accepts attributes only while the start tag is open.
-                    objXml.WriteAttributeString("xsi:schemaLocation", _xsischemaLocation);
+                    objXml.WriteAttributeString("xsi:schemaLocation", strSchemaLocation);
                     // El TimbrFiscalDigital se agrega hasta que el documento esta autorizado.
                     // Creo los atributos del XML
                     objXml.WriteAttributeString("version", objNegEdi.Comprobante.Version);
@@ -341,8 +337,8 @@ namespace JalveNo
                     objXml.WriteStartElement("cfdi:Comprobante");
                     objXml.WriteAttributeString("xmlns:cfdi", "http://www.sat.gob.mx/cfd/3");
                     objXml.WriteAttributeString("xmlns:xsi", "http://www.w3.org/2001/XMLSchema-instance");
-                    // The field is used as it stands, so any complement locations appended by an
-                    // earlier ClsNegEDI call on this instance appear here too.
+                    // The field keeps its base value; complement locations are only gathered in a
+                    // local copy by the ClsNegEDI overload.
                     objXml.WriteAttributeString("xsi:schemaLocation", _xsischemaLocation);
                     // El TimbrFiscalDigital se agrega hasta que el documento esta autorizado.
                     // Creo los atributos del XML
@@ -378,7 +374,7 @@ namespace JalveNo
                     if (objNegEdi.Comprobante.SerieFolioFiscalOrig != "")
                         objXml.WriteAttributeString("SerieFolioFiscalOrig", objNegEdi.Comprobante.SerieFolioFiscalOrig);                    
                     if (objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("yyyy-MM-dd") != "1900-01-01")
-                        objXml.WriteAttributeString("FechaFolioFiscalOrig", objNegEdi.Comprobante.fecha.ToString("yyyy-MM-dd") + "T" + objNegEdi.Comprobante.fecha.ToString("HH:mm:ss"));
+                        objXml.WriteAttributeString("FechaFolioFiscalOrig", objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("yyyy-MM-dd") + "T" + objNegEdi.Comprobante.FechaFolioFiscalOrig.ToString("HH:mm:ss"));
                     if (objNegEdi.Comprobante.MontoFolioFiscalOrig != 0)
                         objXml.WriteAttributeString("MontoFolioFiscalOrig", objNegEdi.Comprobante.MontoFolioFiscalOrig.ToString("0.0#####"));
                     // Creo las secciones del XML
@@ -412,6 +408,8 @@ namespace JalveNo
             {
                 _MsgError = exc.Message;
             }
+            if (strResultado != "")
+                _MsgError = strResultado;
             return resultado;
         }
 
@@ -1092,10 +1090,10 @@ namespace JalveNo
                                         objXml.WriteAttributeString("ImporteExento", objPercepcion.ImporteExento.ToString("0.000000"));
                                         objXml.WriteEndElement();
                                     }
+                                    objXml.WriteEndElement();
                                 }
                                 else
                                     strResultado = "Se agrego encabezado de Percepciones pero ninguna Percepcion";
-                                objXml.WriteEndElement();
                             }
                             // *************** GENERACION DE DETALLE DE DEDUCCIONES ***********************++
                             if (objCompNom.ObjNegCompNomDeducciones != null)
@@ -1115,10 +1113,10 @@ namespace JalveNo
                                         objXml.WriteAttributeString("ImporteExento", objDeduccion.ImporteExento.ToString("0.000000"));
                                         objXml.WriteEndElement();
                                     }
+                                    objXml.WriteEndElement();
                                 }
                                 else
                                     strResultado = "Se agrego encabezado de Deducciones pero ninguna deduccion";
-                                objXml.WriteEndElement();
                             }
                             //********************** INCAPACIDADES *******************************
                             if (objCompNom.ObjNegCompNomIncapacidad != null)
@@ -1665,14 +1663,14 @@ namespace JalveNo
         #endregion
 
         /// <summary>
-        /// Writes ine:INE when TipoProceso is set. The parameter itself must be non-null. The
+        /// Writes ine:INE when TipoProceso is set; a null parameter writes nothing. The
         /// element declares the ine prefix again, locally, which is harmless when the root declares
         /// the same URI.
         /// </summary>
         private string ComplmentoINE(clsNegComplementoINE ComplementoINE)
         {
             string strResultado = "";
-            if (ComplementoINE.TipoProceso!= null)
+            if (ComplementoINE != null && ComplementoINE.TipoProceso!= null)
             {
                 try
                 {                    

@@ -52,6 +52,7 @@ namespace JalveNo
         public System.Drawing.Image GenerarCBB(string strRFCEmisor, string strRFCReceptor, decimal decTotal, string strUUID )
         {
             System.Drawing.Image imgRegreso = null;
+            _MsgError = "";
 
             string strTextoCodificarCBB = "";
             //Validar parámetros
@@ -92,6 +93,7 @@ namespace JalveNo
         public byte[] GenerarCBBBytes(string strRFCEmisor, string strRFCReceptor, decimal decTotal, string strUUID )
         {
             System.Drawing.Image imgRegreso = null;
+            _MsgError = "";
 
             string strTextoCodificarCBB = "";
 
@@ -123,7 +125,9 @@ namespace JalveNo
             }//if
             else { return null;} 
 
-            return imageToByteArray(imgRegreso);
+            byte[] bytRegreso = imageToByteArray(imgRegreso);
+            imgRegreso.Dispose();
+            return bytRegreso;
         }//GenerarCBBBytes
 
         /// <summary>
@@ -138,6 +142,7 @@ namespace JalveNo
         public void GenerarCBB(string strRFCEmisor, string strRFCReceptor, decimal decTotal, string strUUID, string strRutaDestino) 
         {
             System.Drawing.Image imgRegreso = null;
+            _MsgError = "";
 
             try
             {
@@ -178,6 +183,7 @@ namespace JalveNo
                     strTextoCodificarCBB = "?re=" + strRFCEmisor + "&rr=" + strRFCReceptor + "&tt=" + decTotal.ToString("0.000000") + "&id=" + strUUID;
                     imgRegreso = GenerarCBB(strTextoCodificarCBB);
                     imgRegreso.Save(strRutaDestino);
+                    imgRegreso.Dispose();
                 }//if
             }//try
             catch (Exception es)
@@ -199,6 +205,7 @@ namespace JalveNo
         public void GenerarCBBAccess(string strRFCEmisor, string strRFCReceptor, decimal decTotal, string strUUID, string strRutaDestino)
         {
             System.Drawing.Image imgRegreso = null;
+            _MsgError = "";
 
             try
             {
@@ -236,6 +243,7 @@ namespace JalveNo
                     strTextoCodificarCBB = "?re=" + strRFCEmisor + "&rr=" + strRFCReceptor + "&tt=" + decTotal.ToString("0.000000") + "&id=" + strUUID;
                     imgRegreso = CrearCBBAccess(strTextoCodificarCBB);
                     imgRegreso.Save(strRutaDestino);
+                    imgRegreso.Dispose();
                 }//if
             }//try
             catch (Exception es)

@@ -775,10 +775,11 @@ namespace JalveNo
         /// <returns>XML timbrado</returns>
         private Stream Timbrar(bool blTimbrar, string strUsuario, string strPassword, Stream stmResultado, string strServidorRemoto)
         {
-            // Skipped entirely when blTimbrar is false; the input stream is then returned as is
-            // and _Timbrado keeps its previous value.
+            // Skipped when blTimbrar is false; the input stream is then returned as is and
+            // _Timbrado is cleared, so no earlier stamp is reported for this invoice.
             if (_MsgError == "")
             {
+                _Timbrado = null;
                 if (blTimbrar)
                 {
                     ClsGenerarXML clsGener = new ClsGenerarXML();

@@ -569,8 +569,8 @@ namespace JalveNo
         ///    <returns>Mensaje de error en dado caso de haber presentado uno</returns>
         public string CancelaCFdi(string strUsuario, string strPassword, string strRuta, string strPfxPasword, string strRFCEmisor, string strUUID, string strServidorRemoto)
         {
-            // Created outside the try so its MsgError can be returned even after an exception. In
-            // that case the exception text is only in this object's MsgError.
+            // Created outside the try so its MsgError can be returned. An exception's text is
+            // returned instead, and also kept in this object's MsgError.
             ClsTimbrado objTimbrado = new ClsTimbrado();
             try
             {
@@ -579,6 +579,7 @@ namespace JalveNo
             catch (Exception ex)
             {
                 _MsgError = ex.Message;
+                return _MsgError;
             }
             // Returns the stamping object's message, not _MsgError. Read the result of the
             // cancellation from Timbrado.

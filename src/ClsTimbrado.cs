@@ -14,8 +14,7 @@ namespace JalveNo
     public class ClsTimbrado
     {
         /// <summary>
-        /// This is never reset, so when an instance is reused a stale error can remain after a
-        /// later successful call.
+        /// Cleared at the start of each call, so it holds only that call's error.
         /// </summary>
         private string _MsgError = "";
 
@@ -31,6 +30,7 @@ namespace JalveNo
         public ClsNegRespuesta Timbrar(string strUsuario, string strPassword, 
                                         string strRFCEmisor, string strFolio, byte[] buff)
         {
+            _MsgError = "";
             JalveNo.WebReference.Service1 objTimbrado = new JalveNo.WebReference.Service1();
             JalveNo.WebReference.ResponseCFDi objRes13_2;
             JalveNo.WebReference.RequestCFDi objReq = new JalveNo.WebReference.RequestCFDi();
@@ -56,6 +56,7 @@ namespace JalveNo
         public ClsNegRespuesta Timbrar(string strUsuario, string strPassword, 
                                         string strRFCEmisor, string strRFCReceptor, string strFolio, string strRuta)
         {
+            _MsgError = "";
             JalveNo.WebReference.Service1 objTimbrado = new JalveNo.WebReference.Service1();
             JalveNo.WebReference.ResponseCFDi objRes13_2 = null;
             JalveNo.WebReference.RequestCFDi objReq = new JalveNo.WebReference.RequestCFDi();
@@ -104,6 +105,7 @@ namespace JalveNo
                                         string strRFCEmisor, string strRFCReceptor, string strFolio, Stream stm,
                                         string strServidorRemoto)
         {
+            _MsgError = "";
             JalveNo.WebReference.Service1 objTimbrado = new JalveNo.WebReference.Service1();
             objTimbrado.Url = strServidorRemoto;
             JalveNo.WebReference.ResponseCFDi objRes13_2 = null;
@@ -164,6 +166,7 @@ namespace JalveNo
         public ClsNegRespuesta CancelaCFdi(string strUsuario, string strPassword, Stream stmPfx, string strPfxPasword,
                                             string strRFCEmisor, string strUUID, string strServidorRemoto)
         {
+            _MsgError = "";
             JalveNo.WebReference.Service1 objCancela = new JalveNo.WebReference.Service1();
             objCancela.Url = strServidorRemoto;
             JalveNo.WebReference.ResponseCFDi objRes = null;
@@ -201,6 +204,7 @@ namespace JalveNo
         public ClsNegRespuesta CancelaCFdi(string strUsuario, string strPassword, string strRuta, string strPfxPasword,
                                             string strRFCEmisor, string strUUID, string strServidorRemoto)
         {
+            _MsgError = "";
             ClsNegRespuesta objRes = null;
             try
             {

@@ -55,6 +55,8 @@ namespace JalveNo.Tests
             ClsTimbrado objTimbrado = new ClsTimbrado();
             Assert.Null(objTimbrado.Timbrar(ServidorPac.Usuario, ServidorPac.Password, "AAA010101AAA", "XAXX010101000", "123", alterado, ServidorPac.Url));
             Assert.Equal("El sello del comprobante no es valido", objTimbrado.MsgError);
+            Assert.NotNull(objTimbrado.Timbrar(ServidorPac.Usuario, ServidorPac.Password, "AAA010101AAA", "XAXX010101000", "123", stm, ServidorPac.Url));
+            Assert.Equal("", objTimbrado.MsgError);
         }
 
         [Fact]

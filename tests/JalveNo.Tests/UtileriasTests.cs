@@ -33,6 +33,8 @@ namespace JalveNo.Tests
             ClsNegCBBGenerar objCBB = new ClsNegCBBGenerar();
             Assert.Null(objCBB.GenerarCBB("", "XAXX010101000", 1160m, "uuid"));
             Assert.Equal("No se admiten valores nulos", objCBB.MsgError);
+            Assert.NotNull(objCBB.GenerarCBB("AAA010101AAA", "XAXX010101000", 1160m, "uuid"));
+            Assert.Equal("", objCBB.MsgError);
         }
 
         [Fact]
