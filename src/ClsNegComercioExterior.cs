@@ -130,6 +130,7 @@ namespace JalveNo
         //Características del emisor del comercio exterior
         public string  CargarEmisor(string strCurp)
         {
+            Msg = "";
             if (strCurp != "")
             {
                 _objNegCompCExtEmisor = new ClsNegCompCExtEmisor();

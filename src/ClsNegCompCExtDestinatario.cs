@@ -190,7 +190,7 @@ namespace JalveNo
             string strLocalidad, string strReferencia, string strMunicipio, string strEstado, string strPais, string strCodigoPostal)
         {
             string strMsg = "";
-            if (_objNegCompCExtDomicilio != null && strMsg == "")
+            if (strMsg == "")
             {
                 _objNegCompCExtDomicilio = new ClsNegCompCExtDomicilio();
                 strMsg = _objNegCompCExtDomicilio.Cargar(strCalle, strNumeroExterior, 

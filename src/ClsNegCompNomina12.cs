@@ -50,10 +50,9 @@ namespace JalveNo
             if (strMsg == "")
             {
                 // Attaches the subsidy to the most recently added other-payment, so
-                // CargarListaOtroPago must run first. If _LstOtroPago was never created, calling
-                // Count() on it throws; if it exists but is empty, the subsidy is silently dropped
-                // and "" is still returned.
-                if (_LstOtroPago.Count() > 0)
+                // CargarListaOtroPago must run first; with no other-payment the missing header is
+                // reported.
+                if (_LstOtroPago != null && _LstOtroPago.Count() > 0)
                 {
                     int NomTotalOtroPago = _LstOtroPago.Count();
                     // The placeholder object created here is overwritten straight away on the next
@@ -62,6 +61,8 @@ namespace JalveNo
                         _LstOtroPago[NomTotalOtroPago - 1].ObjSubsidioAlEmpleo = new ClsNegCompNominaSubsidioAlEmpleo();
                     _LstOtroPago[NomTotalOtroPago - 1].ObjSubsidioAlEmpleo = objCompNomSubsidioAlEmpleo;
                 }
+                else
+                    strMsg = "No se cuenta con encabezado de Otro Pago";
             }
 
             return strMsg;
@@ -80,15 +81,16 @@ namespace JalveNo
             if (strMsg == "")
             {
                 // Same rule as the subsidy: the balance compensation attaches to the last
-                // other-payment in the list. A never-created list throws, and an empty list drops
-                // the data while still returning success.
-                if (_LstOtroPago.Count() > 0)
+                // other-payment in the list, and with none the missing header is reported.
+                if (_LstOtroPago != null && _LstOtroPago.Count() > 0)
                 {
                     int NomTotalOtroPago = _LstOtroPago.Count();
                     if (_LstOtroPago[NomTotalOtroPago - 1].ObjCompensacionSaldosAFavor == null)
                         _LstOtroPago[NomTotalOtroPago - 1].ObjCompensacionSaldosAFavor = new ClsNegCompNominaCompensacionSaldosAFavor();
                     _LstOtroPago[NomTotalOtroPago - 1].ObjCompensacionSaldosAFavor = objCompNomCompensacionSaldosAFavor;
                 }
+                else
+                    strMsg = "No se cuenta con encabezado de Otro Pago";
             }
 
             return strMsg;
@@ -356,16 +358,17 @@ namespace JalveNo
 
             if (strMsg == "")
             {
-                // Stock options attach to the last perception added through CargarListaPercepcion.
-                // If no perception was ever added, _lstPercepcion is null and Count() throws; if
-                // the list is empty, the data is dropped and "" is returned.
-                if (_lstPercepcion.Count() > 0)
+                // Stock options attach to the last perception added through CargarListaPercepcion;
+                // with no perception the missing header is reported.
+                if (_lstPercepcion != null && _lstPercepcion.Count() > 0)
                 {
                     int NomTotalPercepcion = _lstPercepcion.Count();
                     if (_lstPercepcion[NomTotalPercepcion - 1].ObjAccionesOTitulos == null)
                         _lstPercepcion[NomTotalPercepcion - 1].ObjAccionesOTitulos = new ClsNegCompNominaAccionesOTitulos();
                     _lstPercepcion[NomTotalPercepcion - 1].ObjAccionesOTitulos = objCompNomAccionesOTitulos;
                 }
+                else
+                    strMsg = "No se cuenta con encabezado de Percepcion";
             }
 
             return strMsg;
@@ -383,15 +386,16 @@ namespace JalveNo
             {
                 // Overtime entries accumulate on the last perception. Adding a new perception
                 // starts a fresh overtime list, so every overtime call must follow the perception
-                // it belongs to. A null list throws, and an empty list drops the entry while
-                // reporting success.
-                if (_lstPercepcion.Count() > 0)
+                // it belongs to. With no perception the missing header is reported.
+                if (_lstPercepcion != null && _lstPercepcion.Count() > 0)
                 {
                     int NomTotalPercepcion = _lstPercepcion.Count();
                     if (_lstPercepcion[NomTotalPercepcion - 1].LstHorasExtra == null)
                         _lstPercepcion[NomTotalPercepcion - 1].LstHorasExtra = new List<ClsNegCompNominaHorasExtra>();
                     _lstPercepcion[NomTotalPercepcion - 1].LstHorasExtra.Add(objCompHorasExtra);
                 }
+                else
+                    strMsg = "No se cuenta con encabezado de Percepcion";
             }
 
             return strMsg;

@@ -144,7 +144,7 @@ namespace JalveNo
         {
             // Reads the earnings list through the earnings object itself. So at least one earning
             // must have been added, and the earnings block must still exist.
-            if (_ObjPercepciones.LstPercepcion != null && _MsgError == "")
+            if (_ObjPercepciones != null && _ObjPercepciones.LstPercepcion != null && _MsgError == "")
             {
                 _MsgError = _ObjPercepciones.CargarAccionesOTitulos(dcmValorMercado, dcmPrecioAlOtorgarse);
                 if (_MsgError != "") _ObjPercepciones = null;
@@ -160,7 +160,7 @@ namespace JalveNo
         {
             // Has the same precondition as the shares step: the earnings block must hold at least
             // one earning.
-            if (_ObjPercepciones.LstPercepcion != null && _MsgError == "")
+            if (_ObjPercepciones != null && _ObjPercepciones.LstPercepcion != null && _MsgError == "")
             {
                 _MsgError = _ObjPercepciones.CargarListaHorasExtra(intDias, strTipoHoras, intHorasExtra, dcmImportePagado);
                 if (_MsgError != "") _ObjPercepciones = null;
@@ -232,8 +232,8 @@ namespace JalveNo
         }
 
         /// <summary>
-        /// Creates the other-payments holder and sets no message. It must run before
-        /// AgregarOtroPago, which uses the holder without checking it.
+        /// Creates the other-payments holder and sets no message. AgregarOtroPago reports a
+        /// missing header until this has run.
         /// </summary>
         public string CargarOtrosPagos()
         {
@@ -245,9 +245,7 @@ namespace JalveNo
 
         public string AgregarOtroPago(string strTipoOtroPago, string strClave, string strConcepto, decimal dcmImporte)
         {
-            // The gate checks the header, not the holder, so CargarOtrosPagos has to be called
-            // first.
-            if (_ObjDetNomina12 != null && _MsgError == "")
+            if (_ObjOtrosPagos != null && _MsgError == "")
             {
                 _MsgError = _ObjOtrosPagos.CargarListaOtroPago(strTipoOtroPago, strClave, strConcepto, dcmImporte);
                 // A failed row discards the whole other-payments holder.
@@ -264,7 +262,7 @@ namespace JalveNo
         {
             // Needs at least one other payment already added, because it goes through the holder's
             // list.
-            if (_ObjOtrosPagos.LstOtroPago != null && _MsgError == "")
+            if (_ObjOtrosPagos != null && _ObjOtrosPagos.LstOtroPago != null && _MsgError == "")
             {
                 _MsgError = _ObjOtrosPagos.CargarSubsidioAlEmpleo(dcmSubsidioCausado);
                 // A failure clears the list of other payments but keeps the holder.
@@ -280,7 +278,7 @@ namespace JalveNo
 
         public string CargarCompensacionSaldosAFavor(decimal dcmSaldoAFavor, int intAño, decimal dcmRemanenteSalFav)
         {
-            if (_ObjOtrosPagos.LstOtroPago != null && _MsgError == "")
+            if (_ObjOtrosPagos != null && _ObjOtrosPagos.LstOtroPago != null && _MsgError == "")
             {
                 _MsgError = _ObjOtrosPagos.CargarCompensacionSaldosAFavor(dcmSaldoAFavor, intAño, dcmRemanenteSalFav);
                 if (_MsgError != "")

@@ -192,8 +192,8 @@ namespace JalveNo
         }
 
         /// <summary>
-        /// Count &lt;= 4 lets a fifth item in, because the check happens before the add. The sixth
-        /// call is then refused with the error that names a maximum of 4.
+        /// Count &lt; 4 allows at most 4 entries. The fifth call is refused with the error that
+        /// names a maximum of 4.
         /// </summary>
         public string _2_1O_SpecialInstruction(CompDetCode enumCode, List<string> strText)
         {
@@ -205,7 +205,7 @@ namespace JalveNo
                 if (LstSpecialInstruction == null)
                     LstSpecialInstruction = new List<ClsNegCompDetSpecialInstruction>();
 
-                if (LstSpecialInstruction.Count <= 4)
+                if (LstSpecialInstruction.Count < 4)
                 {
                     objEnti = new ClsNegCompDetSpecialInstruction();
                     // The instruction is added only if CargaCode returns no error. On failure the

@@ -52,9 +52,8 @@ namespace JalveNo
             if (strMsgError == "")
             {
                 objValString.Clear();
-                // Required. The minimum length is 3 and the maximum check is off, so "001" and
-                // "0012" both pass while "01" fails.
-                objValString.Carga("TipoPercepcion", strTipoPercepcion, true, true, 3, false, 3);
+                // Required, with exactly 3 characters: "001" passes while "01" and "0012" fail.
+                objValString.Carga("TipoPercepcion", strTipoPercepcion, true, true, 3, true, 3);
                 if (objValString.MsgError == "")
                     _TipoPercepcion = objValString.Cadena;
                 else

@@ -192,9 +192,7 @@ namespace JalveNo
           if (strMensaje == "")
           {
             clsNegValStringAux.Clear();
-            // This check is given strCalle while the assignment below stores strCodigoPostal, so
-            // the postal code itself is never validated.
-            clsNegValStringAux.Carga("CodigoPostal", strCalle, false, false, 0, false, 0);
+            clsNegValStringAux.Carga("CodigoPostal", strCodigoPostal, false, false, 0, false, 0);
             if (clsNegValStringAux.MsgError == "")
               _CodigoPostal = strCodigoPostal;
             else

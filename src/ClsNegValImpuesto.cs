@@ -25,9 +25,8 @@ namespace JalveNo
         public ClsNegValImpuesto Carga(string strVariable, decimal dcmParam, bool bolRequerido, 
                                               bool bolMinLenght, int intMinLenght, bool bolMaxLenght, int intMaxLenght)
         { 
-            // Any call with bolRequerido false returns at once, whatever the value, so optional
-            // taxes are never checked or stored.
-            if (bolRequerido == false) { return this; }
+            // When not required, 0 is treated as absent and skipped, as in ClsNegValImporte.
+            if (bolRequerido == false && dcmParam == 0) { return this; }
 
             //!*****SI NO SE REQUIERE SE VALIDA LONGITUD*****!
             if (_MsgError == "")

@@ -339,8 +339,8 @@ namespace JalveNo
 
         /// <summary>
         /// Attaches a detailed description to the last goods entry in the list. This requires at
-        /// least one earlier successful CargarListaMercancia. With a null list this throws a
-        /// NullReferenceException, and with an empty list the index is -1 and throws an
+        /// least one earlier successful CargarListaMercancia; with a null list the missing goods
+        /// entry is reported, and with an empty list the index is -1 and throws an
         /// ArgumentOutOfRangeException.
         /// </summary>
         public string CargarListaDescEspecificas(string strMarca, string strModelo, string strSubModelo,
@@ -354,6 +354,8 @@ namespace JalveNo
 
             ObjDescEspecificas = ObjMercancias.AgregarDescEspecificas(out strMsgError, strMarca, strModelo,
             strSubModelo, strNumeroSerie);
+            if (strMsgError == "" && _lstNegMercancia == null)
+                strMsgError = "No se cuenta con encabezado de Mercancia";
 
             if (strMsgError == "")
             {

@@ -151,6 +151,10 @@ namespace JalveNo.Tests
             Assert.Equal("Conv: Curp: Variable por debajo de su longitud minima. Longitud Minima:18", new ClsNegComercioExterior().CargarReceptor("XEXX010101", "123456789"));
             Assert.Equal("Conv: TipoProceso: Parametro Requerido", new clsNegComplementoINE().carga(" ", "", ""));
             Assert.Equal("Conv: IdContabilidad: Excede la longitud maxima asignada al parametro. Longitud Maxima:6", new clsNegComplementoINE().carga("Ordinario", "", "1234567"));
+            ClsNegCompCExtDestinatario objDest = new ClsNegCompCExtDestinatario();
+            Assert.Equal("Conv: Estado: Parametro Requerido", objDest.CargarDomicilio("Elm St", "", "", "", "", "", "", "", "", "73301"));
+            Assert.Equal("", objDest.CargarDomicilio("Elm St", "", "", "", "", "", "", "TX", "USA", "73301"));
+            Assert.Equal("TX", objDest.ObjNegCompCExtDomicilio.Estado);
             clsNegComplementoINE objINE = new clsNegComplementoINE();
             objINE.Entidad("NLE", "");
             Assert.Equal("Conv: IdContabilidad: Variable por debajo de su longitud minima. Longitud Minima:6", objINE.Contabilidad(12345));

@@ -84,6 +84,20 @@ namespace JalveNo.Tests
         }
 
         [Fact]
+        public void J8_PasosSinEncabezado_DanMensaje()
+        {
+            ClsNegComplementoNomina12 objNom = new ClsNegComplementoNomina12();
+            Assert.Equal("", objNom.Cargar("E", new DateTime(2017, 3, 31), new DateTime(2017, 3, 1), new DateTime(2017, 3, 31), 31m, 0m, 0m, 900m));
+            Assert.Equal("No se cuenta con encabezado de Otros Pagos", objNom.AgregarOtroPago("004", "00410", "Viaticos", 900m));
+            Assert.Equal("No se cuenta con encabezado de Otro Pago", objNom.CargarSubsidioAlEmpleo(80m));
+            Assert.Equal("No se cuenta con encabezado de Otro Pago", objNom.CargarCompensacionSaldosAFavor(300m, 2016, 100m));
+            Assert.Equal("No se cuenta con encabezado de Percepcion", objNom.CargarAccionesOTitulos(150m, 120m));
+            Assert.Equal("No se cuenta con encabezado de Percepcion", objNom.AgregarHorasExtra(2, "01", 4, 400m));
+            Assert.Equal("No se cuenta con encabezado de Otro Pago", new ClsNegCompNominaOtrosPagos12().CargarSubsidioAlEmpleo(80m));
+            Assert.Equal("No se cuenta con encabezado de Percepcion", new ClsNegCompNominaPercepciones12().CargarListaHorasExtra(2, "01", 4, 400m));
+        }
+
+        [Fact]
         public void J13_Access_CargarConCurpOFechaInvalida_DaMensaje()
         {
             ClsNegEDIAccess objAccess = new ClsNegEDIAccess();
